@@ -1,0 +1,42 @@
+using System;
+using System.Windows;
+using System.Windows.Input;
+
+namespace dorsato.root {
+    /// <summary>
+    /// ICommand built from delegates. A null canExecute leaves the command always enabled.
+    /// </summary>
+    public class CommandExecuter : ICommand {
+        private Action _execAction;
+        private Func<bool> _canExecute;
+        private Action _callBack;
+
+        private bool _async;
+
+        public CommandExecuter(Action execute) : this(execute, null, false, null) {
+        }
+
+        public CommandExecuter(Action execute, Func<bool> canExecute, bool execAsync, Action callBack) {
+            _execAction = execute;
+            _canExecute = canExecute;
+            _async = execAsync;
+            _callBack = callBack;
+        }
+
+        public bool IsAsync {
+            get { return _async; }
+            set { _async = value; }
+        }
+
+        public bool CanExecute(object parameter) {
+            return _canExecute == null || _canExecute.Invoke();
+        }
+
+        public event EventHandler CanExecuteChanged;
+
+        public void Execute(object parameter) {
+            // A null action makes Execute do nothing.
+            _execAction?.Invoke();
+        }
+    }
+}
