@@ -21,6 +21,8 @@ namespace iCanardObjects
     /// </summary>
     public class iOnePageList : iDbObjectListTemplate<iOnePage>
     {
+        public iOnePageList() {}
+
         // default constructor
         public iOnePageList(iOneDiskItem parent)
         {
