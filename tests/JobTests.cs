@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Threading;
 using dorsato.root;
 using dorsato.ToolBox;
 using iCanardObjects;
@@ -197,6 +198,16 @@ namespace iCanardObjects.Tests {
         }
 
         [Fact]
+        public void NamesThePageLanguage() {
+            var pages = new iOnePageList();
+            pages.LoadPropertyBag(new List<PropertyBag> { Row("page_id", "1", "language_id", 3), Row("page_id", "2", "language_id", "9") });
+            Assert.Equal("Français", pages["1"].PageLanguage);
+            Assert.Equal("English", pages["2"].PageLanguage);
+            pages["2"].LanguageId = 4;
+            Assert.Equal("عربى", pages["2"].PageLanguage);
+        }
+
+        [Fact]
         public void NotifiesChanges() {
             var page = new iOnePage();
             var pageEvents = Raised(page);
@@ -253,6 +264,27 @@ namespace iCanardObjects.Tests {
             page.IsBusy = false;
             Assert.Equal(ObjectTaskStatus.Missing, page.Status.Status);
             Assert.False(page.IsBusy);
+        }
+
+        [Fact]
+        public void ExecutesCommands() {
+            var steps = new List<string>();
+            var command = new CommandExecuter(() => steps.Add("action"), () => false, false, () => steps.Add("callback"));
+            command.Execute(null);
+            Assert.Equal(new[] { "action", "callback" }, steps);
+            Assert.False(command.CanExecute(null));
+            Assert.True(new CommandExecuter(null).CanExecute(null));
+
+            var done = new ManualResetEventSlim();
+            int actionThread = 0;
+            var async = new CommandExecuter(() => actionThread = Environment.CurrentManagedThreadId, null, true, () => {
+                steps.Add(actionThread == Environment.CurrentManagedThreadId ? "async callback" : "other thread");
+                done.Set();
+            });
+            async.Execute(null);
+            Assert.True(done.Wait(TimeSpan.FromSeconds(10)));
+            Assert.NotEqual(Environment.CurrentManagedThreadId, actionThread);
+            Assert.Equal("async callback", steps.Last());
         }
 
         [Fact]

@@ -125,6 +125,7 @@ namespace iCanardObjects
             {
                 _language_id = value;
                 RaisePropertyChanged("LanguageId");
+                SetLanguageByValue(value);
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 
@@ -35,8 +36,15 @@ namespace dorsato.root {
         public event EventHandler CanExecuteChanged;
 
         public void Execute(object parameter) {
-            // A null action makes Execute do nothing.
-            _execAction?.Invoke();
+            // The action runs, then the callback, on a background task when IsAsync; a null one is
+            // skipped.
+            Action run = () => { _execAction?.Invoke(); _callBack?.Invoke(); };
+            if (_async) {
+                Task.Run(run);
+            }
+            else {
+                run();
+            }
         }
     }
 }
