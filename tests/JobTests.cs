@@ -147,6 +147,8 @@ namespace iCanardObjects.Tests {
             Assert.Same(second, pages.SelectedItem);
             Assert.Null(first.HtmlString);
             Assert.Equal(2, pages.SelectedPages.Count());
+            first.IsSelected = false;
+            Assert.Same(second, pages.SelectedPage);
 
             pages.SelectAll(false);
             Assert.Equal(0, pages.SelectedItemsCount);
@@ -262,7 +264,7 @@ namespace iCanardObjects.Tests {
             page.IsBusy = true;
             Assert.Equal(ObjectTaskStatus.Running, page.Status.Status);
             page.IsBusy = false;
-            Assert.Equal(ObjectTaskStatus.Missing, page.Status.Status);
+            Assert.Equal(ObjectTaskStatus.Idle, page.Status.Status);
             Assert.False(page.IsBusy);
         }
 
@@ -274,6 +276,12 @@ namespace iCanardObjects.Tests {
             Assert.Equal(new[] { "action", "callback" }, steps);
             Assert.False(command.CanExecute(null));
             Assert.True(new CommandExecuter(null).CanExecute(null));
+            bool enabled = false;
+            var toggled = new CommandExecuter(null, () => enabled, false, null);
+            toggled.CanExecuteChanged += (s, e) => steps.Add(toggled.CanExecute(null) ? "enabled" : "disabled");
+            enabled = true;
+            toggled.RaiseCanExecuteChanged();
+            Assert.Equal("enabled", steps.Last());
 
             var done = new ManualResetEventSlim();
             int actionThread = 0;

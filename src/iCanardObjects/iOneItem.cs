@@ -30,7 +30,7 @@ namespace iCanardObjects {
         public bool IsBusy {
             get => _status.IsRnning;
             set {
-                _status.Status = value ? ObjectTaskStatus.Running : ObjectTaskStatus.Missing;
+                _status.Status = value ? ObjectTaskStatus.Running : ObjectTaskStatus.Idle;
                 RaisePropertyChanged(nameof(IsBusy));
                 NotifyPropertyChanged(() => _status.IsRnning);
             }

@@ -367,10 +367,10 @@ namespace iCanardObjects
                 {
                     sec.RaiseSelectedItemsChanged();
                 }
-                if (list != null)
+                if (list != null && value)
                 {
                     // Selecting a page also makes it the list's current page; clearing a selection
-                    // sets it again as current too.
+                    // leaves the current page as it is.
                     list.SelectedPage = this;
                 }
                 // notify any listeners

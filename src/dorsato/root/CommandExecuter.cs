@@ -35,6 +35,13 @@ namespace dorsato.root {
 
         public event EventHandler CanExecuteChanged;
 
+        /// <summary>
+        /// tells bound controls to ask CanExecute again, after the state that canExecute reads has changed
+        /// </summary>
+        public void RaiseCanExecuteChanged() {
+            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+        }
+
         public void Execute(object parameter) {
             // The action runs, then the callback, on a background task when IsAsync; a null one is
             // skipped.

@@ -4,8 +4,7 @@ using System.Collections.ObjectModel;
 namespace dorsato.root {
     public enum ObjectTaskStatus {
         Idle,
-        Running,
-        Missing
+        Running
     }
 
     public enum StatusFinal {
