@@ -25,8 +25,9 @@ namespace System {
                 return "";
             }
 
-            // Brackets in the name are doubled before wrapping, e.g. a]b becomes [a]]b].
-            return "[" + name.Replace("[", "[[").Replace("]", "]]") + "]";
+            // Closing brackets in the name are doubled before wrapping, e.g. a]b becomes [a]]b];
+            // an opening bracket stays as it is.
+            return "[" + name.Replace("]", "]]") + "]";
         }
 
         /// <summary>
@@ -38,9 +39,9 @@ namespace System {
             }
 
             s = s.Trim();
-            // The length after trimming must be a multiple of four, and up to three '=' are
+            // The length after trimming must be a multiple of four, and up to two '=' are
             // allowed only at the end.
-            return (s.Length % 4 == 0) && Regex.IsMatch(s, @"^[a-zA-Z0-9\+/]*={0,3}$", RegexOptions.None);
+            return (s.Length % 4 == 0) && Regex.IsMatch(s, @"^[a-zA-Z0-9\+/]*={0,2}$", RegexOptions.None);
         }
     }
 }

@@ -90,9 +90,9 @@ namespace iCanardObjects {
                 }
                 else {
                     _authorPages = value;
-                    // PaperCount is derived from the page list, so its change is raised as well.
-                    NotifyPropertyChanged(() => PaperCount);
                 }
+                // PaperCount is derived from the page list, so its change is raised as well.
+                NotifyPropertyChanged(() => PaperCount);
                 RaisePropertyChanged(nameof(AuthorPages));
             }
         }

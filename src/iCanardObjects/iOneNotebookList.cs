@@ -19,10 +19,10 @@ namespace iCanardObjects {
         }
 
         public override void Clear() {
-            // Each notebook's sub-sections are emptied before the notebooks themselves are
-            // removed.
+            // Each notebook's sub-sections, where it has a list, are emptied before the notebooks
+            // themselves are removed.
             foreach (var item in this) {
-                item.SubSections.Clear();
+                item.SubSections?.Clear();
             }
 
             base.Clear();
