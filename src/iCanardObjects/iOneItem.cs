@@ -28,11 +28,11 @@ namespace iCanardObjects {
         public ObjectStatus Status => _status;
 
         public bool IsBusy {
-            get => _status.IsRnning;
+            get => _status.IsRunning;
             set {
                 _status.Status = value ? ObjectTaskStatus.Running : ObjectTaskStatus.Idle;
                 RaisePropertyChanged(nameof(IsBusy));
-                NotifyPropertyChanged(() => _status.IsRnning);
+                NotifyPropertyChanged(() => _status.IsRunning);
             }
         }
 

@@ -34,11 +34,11 @@ namespace dorsato.root {
 
                 _status = value;
                 RaisePropertyChanged(nameof(Status));
-                NotifyPropertyChanged(() => IsRnning);
+                NotifyPropertyChanged(() => IsRunning);
             }
         }
 
-        public bool IsRnning => _status == ObjectTaskStatus.Running;
+        public bool IsRunning => _status == ObjectTaskStatus.Running;
 
         /// <summary>
         /// recorded messages, each with its final status

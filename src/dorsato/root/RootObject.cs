@@ -56,8 +56,8 @@ namespace dorsato.root {
                 return null;
             }
 
-            // For a chained access such as () => _status.IsRnning, the last member's name is
-            // returned: "IsRnning".
+            // For a chained access such as () => _status.IsRunning, the last member's name is
+            // returned: "IsRunning".
             return memberExpression.Member.Name;
         }
 
