@@ -33,7 +33,7 @@ namespace iCanardObjects.Example {
 
             iOneSection section = sections["2"];
             notebook.AddSection(section);
-            pages.ParntItem = section;
+            pages.ParentItem = section;
             section.Pages = pages;
 
             foreach (iOnePage page in pages) {

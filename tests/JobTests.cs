@@ -93,8 +93,8 @@ namespace iCanardObjects.Tests {
             section.SubSections.ParentItem = section;
             section.Pages = new iOnePageList { new iOnePage { DbId = "10", ItemName = "Draft" } };
             child.Pages = new iOnePageList { new iOnePage { DbId = "11", ItemName = "Plan" } };
-            section.Pages.ParntItem = section;
-            child.Pages.ParntItem = child;
+            section.Pages.ParentItem = section;
+            child.Pages.ParentItem = child;
 
             iOnePage page = section.Pages[section, "Draft"];
             Assert.Equal(@"Work\Ideas\Draft", page.FullPath);

@@ -53,7 +53,7 @@ namespace iCanardObjects
         /// sets/ gets parent item
         /// </summary>
         /// <value></value>
-        public iOneDiskItem ParntItem
+        public iOneDiskItem ParentItem
         {
             get => _parentItem;
             set
@@ -76,7 +76,7 @@ namespace iCanardObjects
                     pg.ParentItem = sec;
                 }
                 // notify the change of parent
-                NotifyPropertyChanged(() => ParntItem);
+                NotifyPropertyChanged(() => ParentItem);
             }
         }
 
