@@ -12,7 +12,7 @@ namespace iCanardObjects {
         protected bool _isSection = false;
         protected bool _isPage = false;
         protected iOneItem _parentItem;
-        protected string _offile_parent_db_id;
+        protected string _offline_parent_db_id;
 
         public iOneItem() {
         }
@@ -42,14 +42,14 @@ namespace iCanardObjects {
                 // Without a linked parent, the stored id is returned. Once a parent is set, the
                 // parent's DbId wins.
                 if (_parentItem == null) {
-                    return _offile_parent_db_id;
+                    return _offline_parent_db_id;
                 }
 
                 return ParentItem.DbId;
             }
             set {
                 // Writes only the stored id, which is not read while a parent is linked.
-                _offile_parent_db_id = value;
+                _offline_parent_db_id = value;
                 RaisePropertyChanged(nameof(ParentDbId));
             }
         }
