@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using dorsato.root;
 using dorsato.ToolBox;
@@ -50,7 +49,7 @@ namespace iCanardObjects {
                 if (CurrentPageNumberChanged != null) {
                     // Handlers run on the calling thread's dispatcher, after the property
                     // notifications.
-                    System.Windows.Threading.Dispatcher.CurrentDispatcher.Invoke((Action)(() => CurrentPageNumberChanged?.Invoke(this, _currentPageNumber)));
+                    System.Windows.Threading.Dispatcher.CurrentDispatcher.Invoke(() => CurrentPageNumberChanged?.Invoke(this, _currentPageNumber));
                 }
             }
         }

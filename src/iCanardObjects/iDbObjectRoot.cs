@@ -136,7 +136,7 @@ namespace iCanardObjects
                 // Any non-numeric id, such as "abc", reads as 0, the same as a missing id.
                 int _res = 0;
                 if (string.IsNullOrEmpty(_dbId))
-                    return 0; ;
+                    return 0;
 
                 if (!int.TryParse(_dbId, out _res))
                     return 0;

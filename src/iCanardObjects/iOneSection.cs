@@ -1,4 +1,3 @@
-using System;
 using System.Runtime.Serialization;
 using System.Windows.Threading;
 using dorsato.ToolBox;
@@ -159,7 +158,7 @@ namespace iCanardObjects
         internal void RaiseSelectedItemsChanged() {
             // CurrentDispatcher belongs to the calling thread, so Invoke runs inline and raises
             // "IsSelected" for bindings.
-            Dispatcher.CurrentDispatcher.Invoke((Action)(() => this.NotifyPropertyChanged(() => this.IsSelected)));
+            Dispatcher.CurrentDispatcher.Invoke(() => this.NotifyPropertyChanged(() => this.IsSelected));
         }
 
         public override bool IsNotebook => false;
